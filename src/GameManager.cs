@@ -6,10 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
 using System;
 using System.IO;
-using Sleek.PostProcessingTemplate._07_Scripts;
-using UnityEngine.Rendering;
 using MoreMountains.NiceVibrations;
-using Facebook.Unity;
 using GameAnalyticsSDK;
 using System.Linq;
 using UnityEngine.EventSystems;
@@ -20,6 +17,17 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class GameManager : MonoBehaviour
 {
+	public static GameManager instance;
+	public GUIManager guiManager;
+	public List<Player> allPlayers = new List<Player>();
+	public GameState gameState = GameState.MainMenu;
+	// Bots in a round; LeaderboardManager's top five needs at least 4 of them.
+	public static int enemyCount = 9;
+	public GameObject snakeHeadPrefab;
+	public int startLength = 50;
+	public nameScript nameScript;
+	public LeaderboardManager leaderboardManager;
+
 	public Playerball playerBall;
 	public PlayerController playerController;
 	public GameObject swipeInputReceiver;
@@ -181,6 +189,7 @@ public class GameManager : MonoBehaviour
 
 	void Awake()
 	{
+		instance = this;
 		GGManager.getwudian();
 
 		// A pause or slow-motion from the previous scene can leave timeScale changed, because it
@@ -432,6 +441,21 @@ public class GameManager : MonoBehaviour
 			AndroidJavaClass block = new AndroidJavaClass("org.roid.sharp.ILBridge");
 			block.CallStatic("exit", new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"));
 		}
+
+		//SNAKE ROUND ---
+		if (gameState == GameState.InGame)
+		{
+			foreach (Player snake in allPlayers) snake.MyUpdate();
+			leaderboardManager.MyUpdate();
+
+			// allPlayers[0] is the player: its death ends the round, once.
+			if (allPlayers[0].isDead)
+			{
+				gameState = GameState.GameOver;
+				GameServicesController.PostScoreToLeaderboard(allPlayers[0].maxScore);
+				XpManager.instance.CalculateXPtoAdd();
+			}
+		}
 		
 		
 
@@ -499,7 +523,7 @@ public class GameManager : MonoBehaviour
 		comboGaugeFilling.fillAmount = amt;
 	}
 
-    public void StartGame()
+    public void StartGame(bool isDoubleMass = false)
     {
 		foreach (GameObject uiElem in ui_To_Disable_At_Start)
 		{
@@ -519,7 +543,26 @@ public class GameManager : MonoBehaviour
 		VoodooSauce.OnGameStarted(); //VOODOO start
 
 		if (scoreKeeper != null) Destroy(scoreKeeper); //to reset scorekeeper
-		
+
+		//spawn the player first, then the bots
+		allPlayers.Clear();
+		for (int i = 0; i <= enemyCount; i++)
+		{
+			Player snake = (i == 0) ? new PlayerControl() : new Player();
+			GameObject headObj = Instantiate(snakeHeadPrefab);
+			snake.head = new BodyPart();
+			snake.head.Transform = headObj.transform;
+			snake.head.Sprite = headObj.GetComponent<SpriteRenderer>();
+			snake.name = nameScript.getRandomName(snake.IsPlayer());
+
+			int length = UnityEngine.Random.Range(startLength, startLength * 2);
+			if (snake.IsPlayer()) length = isDoubleMass ? startLength * 2 : startLength;
+			snake.MyStart();
+			snake.MyStart(new Vector3(UnityEngine.Random.Range(0f, 100f), UnityEngine.Random.Range(0f, 100f), 0), length);
+			allPlayers.Add(snake);
+		}
+		XpManager.instance.ResetValuesForStart();
+		gameState = GameState.InGame;
     }
 
 	//--- SDK FUNCTIONS ----

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CnControls;
 /// <summary>
 /// Plain data holder for one game object; setters keep the cached values and the Unity Transform in
 /// step when a Transform is attached.

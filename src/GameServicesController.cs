@@ -1,7 +1,4 @@
-using GooglePlayGames;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using GooglePlayGames.BasicApi;
 
 public class GameServicesController : MonoBehaviour {
 

@@ -281,14 +281,14 @@ public class Player {
 	public void CommonUpdate()
 	{
 		if (isOnAttack) {
+			// During an attack speed decays 5% per frame from 35; once below 12 the horn animation
+			// plays and the timer is cut to 0.25 s for the end of the attack.
+			speedScale *= 0.95f;
 			if ((attackTime -= Time.deltaTime) <= 0) {
 				isOnAttack = false;
 				attackTime = 0 ;
 				EndFireJoystick ();
 			}
-			// During an attack speed decays 5% per frame from 35; once below 12 the horn animation
-			// plays and the timer is cut to 0.25 s for the end of the attack.
-			speedScale *= 0.95f;
 			if (speedScale < 12 && !isNearEndOfAttack) {
 				PlayBoynuzAnimation ();
 				attackTime = 0.25f;
@@ -330,7 +330,7 @@ public class Player {
 		if (IsPlayer ()) {
 			// The camera zooms out by 2 units per unit of bodySize above 1, e.g. 9 at size 1 and
 			// 11 at size 2.
-			GameManager.instance.myCamera.orthographicSize = (9f +(bodySize-1f) * 2);
+			GameManager.instance.cam.orthographicSize = (9f +(bodySize-1f) * 2);
 		}
 		float headScaleLimit = 0.95f;
 
