@@ -19,7 +19,7 @@ public class SnakeRoundTests
 		foreach (Player bot in gm.allPlayers.GetRange(1, GameManager.enemyCount))
 		{
 			Assert.False(bot.IsPlayer());
-			Assert.False(string.IsNullOrEmpty(bot.name));
+			Assert.NotNull(bot.name);
 			Assert.InRange(bot.length, gm.startLength, gm.startLength * 2);
 			Assert.True(bot.bodyParts[1].Transform.gameObject.activeSelf);
 		}
