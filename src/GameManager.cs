@@ -555,8 +555,7 @@ public class GameManager : MonoBehaviour
 			snake.head.Sprite = headObj.GetComponent<SpriteRenderer>();
 			snake.name = nameScript.getRandomName(snake.IsPlayer());
 
-			int length = UnityEngine.Random.Range(startLength, startLength * 2);
-			if (snake.IsPlayer()) length = isDoubleMass ? startLength * 2 : startLength;
+			int length = snake.IsPlayer() ? (isDoubleMass ? startLength * 2 : startLength) : UnityEngine.Random.Range(startLength, startLength * 2);
 			snake.MyStart();
 			snake.MyStart(new Vector3(UnityEngine.Random.Range(0f, 100f), UnityEngine.Random.Range(0f, 100f), 0), length);
 			allPlayers.Add(snake);
