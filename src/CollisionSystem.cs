@@ -34,10 +34,11 @@ public class CollisionSystem : MonoBehaviour {
 	/// </summary>
 	public void RemoveBodyPart(int playerID, Vector3 position)
 	{
+		Vector2 cell = CellOf(position);
 		ColResult record;
-		if (cells.TryGetValue(CellOf(position), out record) && record.playerID == playerID)
+		if (cells.TryGetValue(cell, out record) && record.playerID == playerID)
 		{
-			cells.Remove(CellOf(position));
+			cells.Remove(cell);
 		}
 	}
 
