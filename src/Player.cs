@@ -271,7 +271,7 @@ public class Player {
 
 	public virtual void MyUpdate()
 	{
-		
+		CommonUpdate ();
 	}
 
 	/// <summary>
