@@ -544,6 +544,13 @@ public class GameManager : MonoBehaviour
 
 		if (scoreKeeper != null) Destroy(scoreKeeper); //to reset scorekeeper
 
+		//take the last round's snakes off: parts back to the pool, heads gone
+		foreach (Player old in allPlayers)
+		{
+			while (old.bodyParts.Count > 0) old.removeBodyPart(0);
+			Destroy(old.head.Transform.gameObject);
+		}
+
 		//spawn the player first, then the bots
 		allPlayers.Clear();
 		for (int i = 0; i <= enemyCount; i++)
