@@ -11,6 +11,24 @@ public class CamMover : MonoBehaviour {
 	public float manualMoveStep = 1f;
 	public bool followPlayerOnX;
 	public bool fixedCam;
+	private Vector3 ballOffset;
+
+	void Start()
+	{
+		ballOffset = transform.position - GameManager.instance.playerBall.transform.position;
+		if (GameManager.isUsingFixedCam) fixedCam = true;
+	}
+
+	// Keeps the start offset to the ball on the forward axis, and on X in follow mode; fixed holds.
+	void Update()
+	{
+		if (fixedCam) return;
+		Vector3 ballPos = GameManager.instance.playerBall.transform.position;
+		Vector3 pos = transform.position;
+		pos.z = ballPos.z + ballOffset.z;
+		if (followPlayerOnX) pos.x = ballPos.x + ballOffset.x;
+		transform.position = pos;
+	}
 
 	public Vector3 GetCamPos()
 	{
