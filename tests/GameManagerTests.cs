@@ -208,9 +208,16 @@ public class GameManagerTests
 		Assert.Equal(0.001f, gm.playerBall.GetComponentInChildren<TrailRenderer>().widthMultiplier, 5);
 		gm.Cheat_CamFixed();
 		Assert.True(gm.cheatFixedCam_MoveControls.activeSelf);
+		gm.playerBall.transform.position = new Vector3(30, 0, 30);
+		FrameLoop.Step();
+		Assert.Equal(new Vector3(50, 50, -10), gm.cam.transform.position);
 		gm.Cheat_CamFollowPlayer();
 		Assert.True(gm.camMover.GetFollowPlayerOnX());
 		Assert.False(gm.camMover.GetFixedCam());
+		FrameLoop.Step();
+		Assert.Equal(new Vector3(80, 50, 20), gm.cam.transform.position);
+		gm.playerBall.transform.position = Vector3.zero;
+		FrameLoop.Step();
 		gm.ClickCheat_ABTestDebug();
 		Assert.True(Play.Logged("VoodooSauce: cohort debug menu"));
 
@@ -229,7 +236,9 @@ public class GameManagerTests
 		Assert.False(next.scoreUI.gameObject.activeSelf);
 		Assert.False(next.coinsUI.gameObject.activeSelf);
 
-		Play.Relaunch();
+		// The FixedCam cohort starts the camera fixed.
+		Play.Relaunch(() => VoodooSauce.playerCohort = "FixedCam");
+		Assert.True(GameManager.instance.camMover.GetFixedCam());
 		Assert.Equal("available", GameManager.skinStates[99]);
 		GameManager.instance.Cheat_RelockAllSkins();
 		Assert.Equal("locked", GameManager.skinStates[99]);

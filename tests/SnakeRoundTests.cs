@@ -31,6 +31,10 @@ public class SnakeRoundTests
 		PlayerControl doubled = (PlayerControl)gm.allPlayers[0];
 		Assert.Equal(gm.startLength * 2, doubled.length);
 		Assert.Equal(1 + gm.startLength * 2 / 10, doubled.bodyParts.Count);
+		// The first round's snakes are gone: only the new round's parts are out of the pool.
+		int inUse = gm.allPlayers.Sum(snake => snake.bodyParts.Count - 1);
+		Assert.Equal(inUse, poolManager.instance.bodyParts.Count(part => part.activeSelf));
+		Assert.True(player.head.Transform.gameObject == null);
 	}
 
 	[Fact]
@@ -147,6 +151,8 @@ public class SnakeRoundTests
 		Assert.Equal(0f, gm.guiManager.growBoosterTimeImage.fillAmount);
 		Assert.Equal(0f, gm.guiManager.ghostBoosterTimeImage.fillAmount);
 		Assert.All(player.bodyParts, part => Assert.Equal(1f, part.Sprite.color.a));
+		Assert.False(bot.isUsingGhostBooster);
+		Assert.All(bot.bodyParts, part => Assert.Equal(1f, part.Sprite.color.a));
 	}
 
 	[Fact]
