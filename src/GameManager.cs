@@ -788,6 +788,8 @@ public class GameManager : MonoBehaviour
 			// only be stopped by name.
 			StartCoroutine("RealGameOver", reviveCD_Duration); //second delay from there
 
+			Save(); //save current progress (score will be saved)
+
 		} else 
 		{
 			Debug.Log(Time.time + " - TALDALIN >>  ADS >> Not Showing Revive Button (no rwd ad is available, or player already used revive once");
@@ -1464,7 +1466,7 @@ public class GameManager : MonoBehaviour
 		{
 			cam.fieldOfView += zoomAtEachStep;
 			yield return new WaitForEndOfFrame();
-			if (loopCount > 500) break; //safety
+			if (++loopCount > 500) break; //safety
 		}
 
 		cam.fieldOfView = endZoomValue;
@@ -1484,7 +1486,7 @@ public class GameManager : MonoBehaviour
 		{
 			cam.fieldOfView += zoomAtEachStep;
 			yield return new WaitForEndOfFrame();
-			if (loopCount > 500) break; //safety
+			if (++loopCount > 500) break; //safety
 		}
 
 		cam.fieldOfView = endZoomValue;
