@@ -82,7 +82,7 @@ public class XpManager : MonoBehaviour {
 
 
 		earnedXP +=  ( int)(duration * 0.6f);
-		earnedXP +=  (int)(_eatableCount * duration >= 10 ? (duration >= 30? (duration >= 60 ? 0.2f : 0.15f) : 0.1f) : 0);
+		earnedXP +=  (int)(_eatableCount * (duration >= 10 ? (duration >= 30? (duration >= 60 ? 0.2f : 0.15f) : 0.1f) : 0));
 		earnedXP +=  _killCount * 5;
 		earnedXP *= 2;
 
