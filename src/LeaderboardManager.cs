@@ -52,9 +52,9 @@ public class LeaderboardManager : MonoBehaviour {
             }
             // Sorted by score, highest first, using PlayerInfo.CompareTo.
             playerList.Sort();
+            playerRank = playerList.FindIndex(info => info.isPlayer) + 1;
 
-            // Shows the top five, so playerList needs at least five entries; playerRank is only
-            // updated when the player is among those five.
+            // Shows the top five, so playerList needs at least five entries.
             for (int i = 0; i < 5; i++)
             {
                 if (playerList[i].isPlayer)
