@@ -10,7 +10,7 @@ public class MyAdvertisementManager
     public static void OnShowInnerAds(int indexborder)
     {
         Debug.Log("lordetec--弹出插屏广告："+indexborder);
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("mediaLoadInter");
     }
     /// <summary>
@@ -19,7 +19,7 @@ public class MyAdvertisementManager
     public static void OnShowBannerAds(bool istop)
     {
         Debug.Log("lordetec--弹出Banner广告："+istop);
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("mediaLoadBanner",istop);
     }
     /// <summary>
@@ -30,14 +30,14 @@ public class MyAdvertisementManager
         Debug.Log("lordetec--弹出原生广告："+indexborder);
         if (Random.Range(0, 10) < indexborder)
         {
-            AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+            using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
             ad.CallStatic("mediaLoadNative");
         }
     }
     //获取广告类型，1为admob,2为fb
       public static int OnGetMediaFlag()
       {
-          AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+          using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
           return ad.CallStatic<int>("getMediaFlag");
       }
 
@@ -47,7 +47,7 @@ public class MyAdvertisementManager
     public static void OnShowVideoAds()
     {
         Debug.Log("lordetec--弹出视频广告：");
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("mediaLoadReward");
     }
 
@@ -59,7 +59,7 @@ public class MyAdvertisementManager
     public static void OnShowConfirmVideoAds()
     {
         Debug.Log("lordetec--弹出视频广告：");
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("mediaLoadConfirmVideo");
     }
 
@@ -73,7 +73,7 @@ public class MyAdvertisementManager
         Debug.Log("lordetec--弹出全屏视频广告随机数："+scoreRandom);
         if (scoreRandom < indexborder)
         {
-            AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+            using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
             ad.CallStatic("mediaLoadScreenVideo");
         }
     }
@@ -85,7 +85,7 @@ public class MyAdvertisementManager
     public static void OnShowLoopBannerAds(bool istop)
     {
         Debug.Log("lordetec--弹出LoopBanner广告："+istop);
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("mediaLoopBanner");
     }
 
@@ -96,7 +96,7 @@ public class MyAdvertisementManager
     {
 
         Debug.Log("lordetec--隐藏Banner广告：");
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("mediaHideBanner");
     }
     /// <summary>
@@ -108,7 +108,7 @@ public class MyAdvertisementManager
         Debug.Log("lordetec--弹出插屏视频广告："+indexborder);
         if (Random.Range(0, 10) < indexborder)
         {
-            AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+            using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
             ad.CallStatic("mediaLoadInterVideo");
         }
     }

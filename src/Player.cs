@@ -289,7 +289,7 @@ public class Player {
 				attackTime = 0 ;
 				EndFireJoystick ();
 			}
-			if (speedScale < 12 && !isNearEndOfAttack) {
+			else if (speedScale < 12 && !isNearEndOfAttack) {
 				PlayBoynuzAnimation ();
 				attackTime = 0.25f;
 				isNearEndOfAttack = true;

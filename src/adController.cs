@@ -192,7 +192,7 @@ public class adController : MonoBehaviour
     /// <param name="callback"></param>
     public void ShowVideoAd(Action<bool> callback)
     {
-        AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
+        using AndroidJavaClass ad = new AndroidJavaClass("org.roid.sharp.ILBridge");
         ad.CallStatic("setVideoCompleteCallback", gameObject.name, "OnWatchVideoSuccess", "rewardId");
         MyAdvertisementManager.OnShowVideoAds();
         watchVideoSuccess = callback;

@@ -533,7 +533,7 @@ string.Empty,
     {
         string name = string.Empty;
 		if (!isPlayer) {
-			int randNum = UnityEngine.Random.Range (0, textList.Length - 1);
+			int randNum = UnityEngine.Random.Range (0, textList.Length);
 			if (textList [randNum] != null)
 				name = textList [randNum];
 		} else {

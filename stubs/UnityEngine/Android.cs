@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		const string adBridge = "org.roid.sharp.ILBridge";
 		const int adNetwork = 1;
@@ -63,6 +63,11 @@ namespace UnityEngine
 				break;
 			}
 			return null;
+		}
+
+		// There is no Java reference behind the stand-in, so nothing is released.
+		public void Dispose()
+		{
 		}
 
 		internal static void Reset()
