@@ -133,6 +133,13 @@ public class GameManagerTests
 		Assert.NotSame(gm, GameManager.instance);
 		Assert.True(Play.Logged("VoodooSauce: interstitial closed"));
 
+		gm = Play.Launch();
+		gm.UpdateScore(150);
+		gm.GameOver();
+		gm.ClickNoThanks();
+		FrameLoop.RunSeconds(0.6f);
+		Assert.Equal(150, GameManager.highScore);
+
 		Play.Launch(() => GGManager.reviveSwitch = 0).GameOver();
 		Assert.False(GameManager.instance.revive_NoThanks_Parent.activeSelf);
 	}

@@ -184,6 +184,8 @@ public class SnakeRoundTests
 		GUIManager gui = gm.guiManager;
 		PlayerControl player = Play.StartRound();
 		player.Earn(30);
+		for (int i = 0; i < 10; i++)
+			XpManager.instance.AddEatableMass();
 		gm.allPlayers[1].Loose(2, true);
 		FrameLoop.RunSeconds(20.5f);
 		Play.Tap(KeyCode.Q);
@@ -191,18 +193,18 @@ public class SnakeRoundTests
 		Assert.Equal(GameState.GameOver, gm.gameState);
 		Assert.Equal(80, Items.bestScore);
 		Assert.True(gui.statisticsPopUp.activeSelf);
-		Assert.Equal("0", gui.eatenMass.text);
+		Assert.Equal("10", gui.eatenMass.text);
 		Assert.Equal("1", gui.eatenEnemy.text);
 		Assert.Equal("20 秒", gui.survivalTime.text);
 		Assert.True(gui.doubleXpPopUp.activeSelf);
-		Assert.Equal("34", gui.doubleXpText.text);
+		Assert.Equal("36", gui.doubleXpText.text);
 
 		GameObject.Find("adController").GetComponent<adController>().ShowIncentivizedAdForDoubleXP();
 		FrameLoop.Step();
 		Assert.False(gui.doubleXpPopUp.activeSelf);
-		Assert.Equal(68, Items.currentInterXp);
+		Assert.Equal(72, Items.currentInterXp);
 		Assert.True(gui.earnedXpPopUp.activeSelf);
-		Assert.Equal("+68", gui.earnedXpText.text);
+		Assert.Equal("+72", gui.earnedXpText.text);
 	}
 
 	[Fact]
@@ -318,7 +320,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void LeaderboardKeepsTheRankWhenThePlayerLeavesTheTopFive()
+	public void LeaderboardRanksThePlayerOutsideTheTopFive()
 	{
 		GameManager gm = Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -327,7 +329,7 @@ public class SnakeRoundTests
 		player.Loose(4);
 		FrameLoop.RunSeconds(1);
 
-		Assert.Equal(1, gm.leaderboardManager.playerRank);
+		Assert.Equal(GameManager.enemyCount + 1, gm.leaderboardManager.playerRank);
 		Assert.DoesNotContain(player.name, gm.leaderboardManager.leaderList.text);
 	}
 }
