@@ -788,16 +788,13 @@ public class GameManager : MonoBehaviour
 			// only be stopped by name.
 			StartCoroutine("RealGameOver", reviveCD_Duration); //second delay from there
 
-			Save(); //save current progress (score will be saved)
-
 		} else 
 		{
 			Debug.Log(Time.time + " - TALDALIN >>  ADS >> Not Showing Revive Button (no rwd ad is available, or player already used revive once");
 			StartCoroutine("RealGameOver", 0f);
-
-			Save(); //save current progress (score will be saved)
 		}
 
+		Save(); //save current progress (score will be saved)
 	}
 
 	public void ClickNoThanks()

@@ -61,7 +61,6 @@ public class LeaderboardManager : MonoBehaviour {
                 {
                     // The player's own line is drawn in red and shows the name without the score.
                     sb.AppendLine("<color=#DE4D4EFF>" + playerList[i].username + "</color>");//red
-                    playerRank = i + 1;
                 }
                 else
                 {
