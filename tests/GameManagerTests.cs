@@ -7,7 +7,7 @@ using Xunit;
 public class GameManagerTests
 {
 	[Fact]
-	public void Job15_SceneStartLoadsTheSaveAppliesTheCohortAndCarriesTheKeepersOver()
+	public void SceneStartLoadsTheSaveAppliesTheCohortAndCarriesTheKeepersOver()
 	{
 		GameManager gm = Play.Launch(() =>
 		{
@@ -46,7 +46,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job16_ScoreAndCoinsUpdateTheHudAndTheLastPelletCompletesTheLevel()
+	public void ScoreAndCoinsUpdateTheHudAndTheLastPelletCompletesTheLevel()
 	{
 		GameManager gm = Play.Launch();
 		gm.UpdateScore(30);
@@ -69,7 +69,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job17_LevelCompleteSavesPlaysTheEndAndContinuesToTheNextLevel()
+	public void LevelCompleteSavesPlaysTheEndAndContinuesToTheNextLevel()
 	{
 		GameManager gm = Play.Launch();
 		gm.UpdateScore(40);
@@ -99,7 +99,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job18_GameOverOffersOneReviveThenRestarts()
+	public void GameOverOffersOneReviveThenRestarts()
 	{
 		GameManager gm = Play.Launch();
 		gm.GameOver();
@@ -145,7 +145,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job19_TheSaveLoadsOnTheNextRunAndEraseStartsOver()
+	public void TheSaveLoadsOnTheNextRunAndEraseStartsOver()
 	{
 		GameManager gm = Play.Launch();
 		gm.IncreaseCoins(70);
@@ -168,7 +168,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job20_PauseSlowMotionAndTheirResets()
+	public void PauseSlowMotionAndTheirResets()
 	{
 		GameManager gm = Play.Launch();
 		Play.Tap(KeyCode.P);
@@ -195,7 +195,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job21_CheatsChangeLevelSkinsCameraAndUiAndCarryOverAReload()
+	public void CheatsChangeLevelSkinsCameraAndUiAndCarryOverAReload()
 	{
 		GameManager gm = Play.Launch();
 		gm.CheatUnlockLevel(3);
@@ -252,7 +252,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job22_BoostModeTogglesTheFovAndTheZoomEffectsEndOnTheirValue()
+	public void BoostModeTogglesTheFovAndTheZoomEffectsEndOnTheirValue()
 	{
 		GameManager gm = Play.Launch();
 		gm.BoostMode();
@@ -270,7 +270,7 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void Job23_EscapeAsksTheBridgeToExit()
+	public void EscapeAsksTheBridgeToExit()
 	{
 		Play.Launch();
 		Play.Tap(KeyCode.Escape);

@@ -9,7 +9,7 @@ public class ShopAndAdsTests
 	const string bridge = "Android: org.roid.sharp.ILBridge.";
 
 	[Fact]
-	public void Job09_SkinShopSellsSwitchesAndUnlocksTheVideoSkin()
+	public void SkinShopSellsSwitchesAndUnlocksTheVideoSkin()
 	{
 		GameManager gm = Play.Launch();
 		SkinManager shop = SkinManager.instance;
@@ -51,7 +51,7 @@ public class ShopAndAdsTests
 	}
 
 	[Fact]
-	public void Job10_CoinPacksShowPricesAndGrantOnlyApprovedPurchases()
+	public void CoinPacksShowPricesAndGrantOnlyApprovedPurchases()
 	{
 		Play.Launch(() =>
 		{
@@ -77,7 +77,7 @@ public class ShopAndAdsTests
 	}
 
 	[Fact]
-	public void Job11_AdsDelayInterstitialsAndPayTheVideoReward()
+	public void AdsDelayInterstitialsAndPayTheVideoReward()
 	{
 		GameManager gm = Play.Launch();
 		adController ads = GameObject.Find("adController").GetComponent<adController>();
@@ -112,7 +112,7 @@ public class ShopAndAdsTests
 	}
 
 	[Fact]
-	public void Job12_PlayerNameIsShownSavedAndKeptFromBots()
+	public void PlayerNameIsShownSavedAndKeptFromBots()
 	{
 		GameManager gm = Play.Launch();
 		nameScript names = gm.nameScript;
@@ -132,7 +132,7 @@ public class ShopAndAdsTests
 	}
 
 	[Fact]
-	public void Job13_LaunchesAreCountedAndTheBestScoreKept()
+	public void LaunchesAreCountedAndTheBestScoreKept()
 	{
 		Play.Launch();
 		Assert.Equal(1, PlayerPrefs.GetInt("gameOpenCount"));
@@ -145,7 +145,7 @@ public class ShopAndAdsTests
 	}
 
 	[Fact]
-	public void Job14_PoolsReusePiecesAndGrowAndEffectsComeBack()
+	public void PoolsReusePiecesAndGrowAndEffectsComeBack()
 	{
 		Play.Launch();
 		poolManager pool = poolManager.instance;

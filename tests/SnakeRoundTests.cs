@@ -5,7 +5,7 @@ using Xunit;
 public class SnakeRoundTests
 {
 	[Fact]
-	public void Job01_StartGameSpawnsThePlayerAndTheBots()
+	public void StartGameSpawnsThePlayerAndTheBots()
 	{
 		GameManager gm = Play.Launch();
 		XpManager.instance.AddKill();
@@ -38,7 +38,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job02_DragSteersTheHeadAndTheBodyFollowsTheTrail()
+	public void DragSteersTheHeadAndTheBodyFollowsTheTrail()
 	{
 		Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -68,7 +68,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job03_EarnAddsLengthPartSizeScoreAndZoom()
+	public void EarnAddsLengthPartSizeScoreAndZoom()
 	{
 		GameManager gm = Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -90,7 +90,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job04_LooseCutsTheBodyAndQKillsThePlayer()
+	public void LooseCutsTheBodyAndQKillsThePlayer()
 	{
 		GameManager gm = Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -109,7 +109,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job05_AttackBurstsAndPaysTheLastPart()
+	public void AttackBurstsAndPaysTheLastPart()
 	{
 		Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -129,7 +129,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job06_BoostersRunOnTimersWithHudAndGhostLook()
+	public void BoostersRunOnTimersWithHudAndGhostLook()
 	{
 		GameManager gm = Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -156,7 +156,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job07_LeaderboardShowsTheTopFiveOnceASecond()
+	public void LeaderboardShowsTheTopFiveOnceASecond()
 	{
 		GameManager gm = Play.Launch();
 		PlayerControl player = Play.StartRound();
@@ -178,7 +178,7 @@ public class SnakeRoundTests
 	}
 
 	[Fact]
-	public void Job08_DeathEndsTheRoundAndTheVideoDoublesTheXp()
+	public void DeathEndsTheRoundAndTheVideoDoublesTheXp()
 	{
 		GameManager gm = Play.Launch();
 		GUIManager gui = gm.guiManager;
