@@ -519,7 +519,7 @@ public class GameManager : MonoBehaviour
 	{
 		// This assumes comboNeededForShield is non-zero. For example, 3 pellets toward 10 gives a
 		// fill of 0.3, and a count above the threshold gives a fill over 1.
-		float amt = (float)pelletCombo / (float)comboNeededForShield;
+		float amt = pelletCombo / comboNeededForShield;
 		comboGaugeFilling.fillAmount = amt;
 	}
 

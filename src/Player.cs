@@ -77,7 +77,7 @@ public class Player {
 	/// gives 3 parts; 0 falls back to 10 parts.
 	/// </summary>
 	public void MyStart(Vector3 startPosition,int startLength = 0) {
-		tempDirection = _direction = (Vector3)Random.insideUnitCircle ; 
+		tempDirection = _direction = Random.insideUnitCircle ; 
 
 		playerColor = new Color (Random.value , Random.value ,Random.value );
 
@@ -204,10 +204,10 @@ public class Player {
 
 		// A part is added only when length / 10 exceeds the part count, so at most one part per
 		// call; a large gain catches up over later calls.
-		if ((float)length / 10f > (float)bodyParts.Count)
+		if (length / 10f > bodyParts.Count)
 		{
 			// bodySize grows by 1 per 800 length, e.g. length 400 gives 1.5.
-			bodySize = 1 + (float)length/800;
+			bodySize = 1 + length/800;
 			addBodyPart();
 			ReSizeBodyParts();
 		}
@@ -238,7 +238,7 @@ public class Player {
 		if (length < 0)
 			length = 0 ;
 
-		bodySize = 1 + (float)length/800;
+		bodySize = 1 + length/800;
 
 		int numBodyParts = (int)length / 10;
 

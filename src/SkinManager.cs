@@ -59,7 +59,7 @@ public class SkinManager : MonoBehaviour {
 		veteranSkinGrid.sizeDelta = new Vector2 (0, 732);
 
 		for (int i = 0 ; i < skins.Count; i++) {
-			GameObject go = (GameObject)Instantiate (skinGridPrefab) ;
+			GameObject go = Instantiate (skinGridPrefab) ;
 			go.transform.SetParent (premiumSkinGrid.transform);
 			go.transform.localScale = Vector3.one;
 
@@ -70,7 +70,7 @@ public class SkinManager : MonoBehaviour {
 		}
 
 		for (int i = 0 ; i < skinsVeteran.Count; i++) {
-			GameObject go = (GameObject)Instantiate (skinGridPrefab) ;
+			GameObject go = Instantiate (skinGridPrefab) ;
 			go.transform.SetParent (veteranSkinGrid.transform);
 			go.transform.localScale = Vector3.one;
 

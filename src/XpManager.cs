@@ -158,7 +158,7 @@ public class XpManager : MonoBehaviour {
 		GameManager.instance.guiManager.nextXpLevelText.text = xpLevelLimits [Items.currentXpLevel].ToString ();
 		GameManager.instance.guiManager.currentXpLevelText.text = Items.currentXpLevel.ToString ();
 
-		GameManager.instance.guiManager.currentInterXpProgresImage.fillAmount = (float)Items.currentInterXp / (float)xpLevelLimits [Items.currentXpLevel];
+		GameManager.instance.guiManager.currentInterXpProgresImage.fillAmount = (float)Items.currentInterXp / xpLevelLimits [Items.currentXpLevel];
 	}
 
 }

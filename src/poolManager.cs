@@ -45,7 +45,7 @@ public class poolManager : MonoBehaviour {
 	#region
 	GameObject PoolEjectedMass()
 	{
-		GameObject gameObject = (GameObject)Instantiate(ejectedMass);
+		GameObject gameObject = Instantiate(ejectedMass);
 		gameObject.SetActive(false);
 		ejectedMasses.Add(gameObject);
 		return gameObject;
@@ -66,7 +66,7 @@ public class poolManager : MonoBehaviour {
 			} 
 		} 
 		// Every piece is in use, so the pool grows by one and never shrinks.
-		GameObject gameObject = (GameObject)PoolEjectedMass(); 
+		GameObject gameObject = PoolEjectedMass(); 
 		gameObject.transform.position = position; 
 		gameObject.SetActive(true); 	
 		return gameObject; 
@@ -77,7 +77,7 @@ public class poolManager : MonoBehaviour {
 	#region
 	GameObject PoolBodyPart()
 	{
-		GameObject gameObject = (GameObject)Instantiate(bodyPart);
+		GameObject gameObject = Instantiate(bodyPart);
 		gameObject.SetActive(false);
 		bodyParts.Add(gameObject);
 		return gameObject;
@@ -94,7 +94,7 @@ public class poolManager : MonoBehaviour {
 				return bodyParts[i]; 
 			} 
 		} 
-		GameObject gameObject = (GameObject)PoolBodyPart(); 
+		GameObject gameObject = PoolBodyPart(); 
 		gameObject.transform.position = position; 
 		gameObject.SetActive(true); 	
 		return gameObject; 
@@ -105,7 +105,7 @@ public class poolManager : MonoBehaviour {
 	#region
 	GameObject PoolEatableObject()
 	{
-		GameObject gameObject = (GameObject)Instantiate(eatableObject);
+		GameObject gameObject = Instantiate(eatableObject);
 		gameObject.SetActive(false);
 		eatableObjects.Add(gameObject);
 		return gameObject;
@@ -122,7 +122,7 @@ public class poolManager : MonoBehaviour {
 				return eatableObjects[i]; 
 			} 
 		} 
-		GameObject gameObject = (GameObject)PoolEatableObject(); 
+		GameObject gameObject = PoolEatableObject(); 
 		gameObject.transform.position = position; 
 		gameObject.SetActive(true); 	
 		return gameObject; 
