@@ -519,8 +519,7 @@ public class GameManager : MonoBehaviour
 	{
 		// This assumes comboNeededForShield is non-zero. For example, 3 pellets toward 10 gives a
 		// fill of 0.3, and a count above the threshold gives a fill over 1.
-		float amt = pelletCombo / comboNeededForShield;
-		comboGaugeFilling.fillAmount = amt;
+		comboGaugeFilling.fillAmount = pelletCombo / comboNeededForShield;
 	}
 
     public void StartGame(bool isDoubleMass = false)
@@ -998,7 +997,7 @@ public class GameManager : MonoBehaviour
 		//basic confetti
 		Vector3 confePos1 = playerBall.transform.position + new Vector3(0, -5f, 0);
 		Quaternion confeRot1 = confettiExplosion.transform.rotation;
-		ParticleSystem confeEffect = new ParticleSystem();
+		ParticleSystem confeEffect;
 		if (bigConfetti) {			
 			confeEffect = Instantiate(confettiExplo_Big, confePos1, confeRot1);
 		}else {
@@ -1379,7 +1378,6 @@ public class GameManager : MonoBehaviour
 		highScoreUI.gameObject.SetActive(false);
 		settingButtonImage.enabled = false;
 		coinsUI.gameObject.SetActive(status);
-		status = !status;
 	}
 
 	public void Cheat_UnlockAllSkins()

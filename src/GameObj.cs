@@ -68,11 +68,9 @@ public class GameObj
     {
         Vector2 direction = pos2 - pos1;
         direction = direction.normalized;
-        direction = direction * 50;
-        Vector2 directionTemp = direction.normalized;
         // The -90 makes a sprite that faces up (+Y) line up with the direction; Atan2 measures
         // from +X.
-        float angle = (Mathf.Atan2(directionTemp.y, direction.normalized.x) * Mathf.Rad2Deg) - 90;
+        float angle = (Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg) - 90;
         // ForwardAngle is kept in [0, 360), so the target is wrapped the same way before
         // comparing.
         if (ForwardAngle != mod(angle, 360))

@@ -304,8 +304,7 @@ public class Player {
 				}
 			} else {
 				if (IsPlayer ()) {
-					float amount = timeForDoubleGrowBooster / maxTimeForBoosters;
-					GameManager.instance.guiManager.growBoosterTimeImage.fillAmount = amount;
+					GameManager.instance.guiManager.growBoosterTimeImage.fillAmount = timeForDoubleGrowBooster / maxTimeForBoosters;
 				}
 			}
 		}
@@ -319,8 +318,7 @@ public class Player {
 				}
 			} else {
 				if (IsPlayer ()) {
-					float amount = timeForGhostBooster / maxTimeForBoosters;
-					GameManager.instance.guiManager.ghostBoosterTimeImage.fillAmount = amount;
+					GameManager.instance.guiManager.ghostBoosterTimeImage.fillAmount = timeForGhostBooster / maxTimeForBoosters;
 				}
 			}
 		}

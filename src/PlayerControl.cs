@@ -59,7 +59,6 @@ public class PlayerControl  : Player{
 		currentPath.addPointToHead(head.Position) ;
 
 		if (inputVectorForMove.sqrMagnitude > 0.001f) {
-			inputVectorForMove *= 50;
 			// The -90 offset makes angle 0 point up, matching a sprite that faces up.
 			TargetForward = Mathf.Atan2(inputVectorForMove.normalized.y, inputVectorForMove.normalized.x) * Mathf.Rad2Deg - 90;
 		}
