@@ -617,18 +617,18 @@ public class GameManager : MonoBehaviour
 
 	public void BoostMode()
 	{
-		float currentOrtho = cam.fieldOfView;
+		float currentFov = cam.fieldOfView;
 		// This toggles between the default fov and 1.5 times it, for example 60 then 90. Any other
 		// current value returns to the default.
-		if (currentOrtho == camDefaultFov)
+		if (currentFov == camDefaultFov)
 		{
-			currentOrtho *= 1.5f;
+			currentFov *= 1.5f;
 		}
 		else
 		{
-			currentOrtho = camDefaultFov;
+			currentFov = camDefaultFov;
 		}
-		cam.fieldOfView = currentOrtho;
+		cam.fieldOfView = currentFov;
 
 	}
 

@@ -64,7 +64,7 @@ public class GameObj
     /// Turns the object toward the pos1-to-pos2 direction, at most 750 degrees per second, so it
     /// turns smoothly instead of snapping.
     /// </summary>
-    public void SetForwardAgle(Vector3 pos1, Vector3 pos2, bool isPlayer)
+    public void SetForwardAngle(Vector3 pos1, Vector3 pos2, bool isPlayer)
     {
         Vector2 direction = pos2 - pos1;
         direction = direction.normalized;

@@ -29,19 +29,19 @@ public class ParticleManager : MonoBehaviour {
         }
         else
         {
-            ParticleSystem go = particles.Pop();
-            go.transform.position = pos;
-            go.Play();
-            StartCoroutine(AddAfterDie(go));
+            ParticleSystem particle = particles.Pop();
+            particle.transform.position = pos;
+            particle.Play();
+            StartCoroutine(AddAfterDie(particle));
         }
     }
 
-    IEnumerator AddAfterDie(ParticleSystem go)
+    IEnumerator AddAfterDie(ParticleSystem particle)
     {
         // Each effect is assumed to finish within 4 seconds; a longer effect would be cut off when
         // it is reused.
         yield return new WaitForSeconds(4f);
-        go.Stop();
-        particles.Push(go);
+        particle.Stop();
+        particles.Push(particle);
     }
 }

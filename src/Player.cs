@@ -423,7 +423,7 @@ public class Player {
 
 					Vector3 tempPosition = bodyParts [index].Position;
 					bodyParts [index].Position = tempPoint.position;
-					bodyParts [index].SetForwardAgle(tempPosition , tempPoint.position , IsPlayer ());
+					bodyParts [index].SetForwardAngle(tempPosition , tempPoint.position , IsPlayer ());
 
 					// At the end of the path the part stops there and the rest fold onto the
 					// previous part's position.
@@ -448,7 +448,7 @@ public class Player {
 					{
 						Vector3 tempPos1 = bodyParts [index].Position;
 						bodyParts [index].Position = oldPosition + distanceToPoint.normalized * leftSizeLimit;
-						bodyParts [index].SetForwardAgle(tempPos1 , oldPosition + distanceToPoint.normalized * leftSizeLimit , IsPlayer ());
+						bodyParts [index].SetForwardAngle(tempPos1 , oldPosition + distanceToPoint.normalized * leftSizeLimit , IsPlayer ());
 					}
 				}
 				else

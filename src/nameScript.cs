@@ -553,11 +553,11 @@ string.Empty,
 	}
 
 	public string getPlayerName(){
-		string playerDefaultName = this.playerDefaultName;
+		string playerName = playerDefaultName;
 			if(PlayerPrefs.HasKey("playerName")){
-			playerDefaultName = PlayerPrefs.GetString ("playerName"); 
+			playerName = PlayerPrefs.GetString ("playerName"); 
 			}
-		return playerDefaultName;
+		return playerName;
 	}
 
 
