@@ -242,9 +242,9 @@ public class Player {
 
 		int numBodyParts = (int)length / 10;
 
-		// The decrement and increment cancel, so the index stays fixed while removeBodyPart
-		// shrinks the list, removing every part from eatenPartIndex on.
-		for (int bodyPartIndex = eatenPartIndex; bodyPartIndex < bodyParts.Count; bodyPartIndex--, bodyPartIndex++) { 
+		// The index stays fixed while removeBodyPart shrinks the list, removing every part from
+		// eatenPartIndex on.
+		for (int bodyPartIndex = eatenPartIndex; bodyPartIndex < bodyParts.Count;) { 
 			removeBodyPart(bodyPartIndex);
 		}
 
@@ -254,7 +254,7 @@ public class Player {
 			if (isMyPlayer) {
 				XpManager.instance.AddKill ();
 			}
-			for (int bodyPartIndex = 0; bodyPartIndex < bodyParts.Count; bodyPartIndex--, bodyPartIndex++) { 
+			for (int bodyPartIndex = 0; bodyPartIndex < bodyParts.Count;) { 
 				removeBodyPart(bodyPartIndex);
 			}
 		} else if (eatenPartIndex > 5) {
