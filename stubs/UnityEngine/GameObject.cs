@@ -2,7 +2,6 @@
 // Awake and OnEnable on activation, the GetComponent lookups, SendMessage and the static finds.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -146,11 +145,7 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 			{
 				if (c is MonoBehaviour m)
-				{
-					MethodInfo method = Scene.FindMethod(m.GetType(), methodName, 0);
-					if (method != null)
-						method.Invoke(m, BindingFlags.DoNotWrapExceptions, null, null, null);
-				}
+					Scene.Call(m, methodName);
 			}
 		}
 
